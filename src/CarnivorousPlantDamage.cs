@@ -79,7 +79,7 @@ public class CarnivorousPlantDamage : MonoBehaviour
 		{
 			// Damage per hit is read from saved prefs, default 15; each hit closes the core, so
 			// one hit counts per exposure.
-			health -= PlayerPrefs.GetFloat("blastDamage", 15);
+			health -= PreviewLabs.PlayerPrefs.GetFloat("blastDamage", 15);
 			
 			if(health <= 0)
 			{

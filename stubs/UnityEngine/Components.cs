@@ -34,11 +34,13 @@ namespace UnityEngine
 
 	public class Font : Object { }
 
+	[System.Serializable]
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
 	}
 
+	[System.Serializable]
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
@@ -145,7 +147,7 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		internal float playingUntil = -1f;
+		[System.NonSerialized] internal float playingUntil = -1f;
 
 		/// <summary>Playing from Play for the clip's length of game time (for ever when looping).</summary>
 		public bool isPlaying
@@ -272,7 +274,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial = new Material();
-		bool ownMaterial;
+		[System.NonSerialized] bool ownMaterial;
 
 		/// <summary>The renderer's own copy of its material, made on first use.</summary>
 		public Material material

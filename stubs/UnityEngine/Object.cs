@@ -226,7 +226,7 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		bool isEnabled = true;
-		internal bool awoken, onEnableCalled, started;
+		[NonSerialized] internal bool awoken, onEnableCalled, started;
 
 		public bool enabled
 		{
@@ -372,7 +372,7 @@ namespace UnityEngine
 		internal static bool IsSerializableClass(Type t)
 		{
 			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string)
-				&& !t.IsArray && (t.IsSerializable || t == typeof(GUIStyle)) && !typeof(IEnumerable).IsAssignableFrom(t);
+				&& !t.IsArray && t.IsSerializable && !typeof(IEnumerable).IsAssignableFrom(t);
 		}
 
 		internal static IEnumerable<FieldInfo> Fields(Type type)
@@ -446,12 +446,9 @@ namespace UnityEngine
 			bool script = target is MonoBehaviour;
 			foreach (FieldInfo f in Serialization.Fields(source.GetType()))
 			{
-				if (script && !Serialization.Serialized(f)) continue;
-				if (!script && f.DeclaringType.Namespace != "UnityEngine") continue;
+				if (script ? !Serialization.Serialized(f) : f.IsNotSerialized || f.IsInitOnly) continue;
 				f.SetValue(target, CopyValue(f.GetValue(source), f.FieldType, map, script));
 			}
-			if (target is Behaviour b) b.awoken = b.onEnableCalled = b.started = false;
-			if (target is AudioSource audio) audio.playingUntil = -1;
 		}
 
 		static object CopyValue(object value, Type type, Dictionary<Object, Object> map, bool deep)
@@ -475,7 +472,7 @@ namespace UnityEngine
 			{
 				object copy = Activator.CreateInstance(value.GetType(), true);
 				foreach (FieldInfo f in Serialization.Fields(value.GetType()))
-					if (Serialization.Serialized(f) || value is GUIStyle || value is GUIStyleState)
+					if (Serialization.Serialized(f))
 						f.SetValue(copy, CopyValue(f.GetValue(value), f.FieldType, map, deep));
 				return copy;
 			}

@@ -147,6 +147,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
+		/// <summary>Off unless set: the scenes built here set it where they use it.</summary>
+		public bool playOnAwake;
 		[System.NonSerialized] internal float playingUntil = -1f;
 
 		/// <summary>Playing from Play for the clip's length of game time (for ever when looping).</summary>
@@ -161,6 +163,9 @@ namespace UnityEngine
 		}
 
 		public void Stop() { playingUntil = -1f; }
+
+		/// <summary>A source set to play on awake starts when it becomes enabled.</summary>
+		void OnEnable() { if (playOnAwake) Play(); }
 	}
 
 	public class Animator : Behaviour

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using SkiaSharp;
+using UnityEngine;
+using Xunit;
+
+/// <summary>M12: the Share menu's photo button, countdown, saved JPEG and share question.</summary>
+public class PhotoTests : Scene
+{
+	readonly HashSet<string> seen = new HashSet<string>();
+	TouchScrollControlMenuLeft left;
+	TouchScrollControl right;
+	ScreenshotCountDown countDown;
+
+	/// <summary>Steps frames until done; the encoder's thread takes wall time, not frames.</summary>
+	void Until(Func<bool> done)
+	{
+		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < 60;)
+		{
+			Host.Step();
+			seen.UnionWith(Host.labels);
+		}
+		Assert.True(done());
+	}
+
+	void Build()
+	{
+		MenuControls menus = null;
+		Host.Load(() =>
+		{
+			// The countdown updates before the photo button, so the releasing touch does not start it.
+			GameObject cd = Button("countdown", new Rect());
+			cd.AddComponent<AudioSource>().clip = Host.Clip(0.5f);
+			countDown = cd.AddComponent<ScreenshotCountDown>();
+			countDown.buttonYes = Button("yes", new Rect(300, 100, 200, 100));
+			countDown.buttonYes.AddComponent<ShareButtonYes>();
+			countDown.buttonYes.SetActive(false);
+			countDown.buttonNo = Button("no", new Rect(700, 100, 200, 100));
+			countDown.buttonNo.AddComponent<ShareButtonNo>();
+			countDown.buttonNo.SetActive(false);
+
+			GameObject l = Obj("left menu");
+			l.transform.localPosition = new Vector3(0, 1, 0);
+			left = l.AddComponent<TouchScrollControlMenuLeft>();
+			left.topPullScrollGM = Button("left top", new Rect());
+			left.bottomPullScrollGM = Button("left bottom", new Rect());
+			left.menuLeftScroll = Obj("left items", parent: l);
+
+			GameObject r = Obj("share menu");
+			right = r.AddComponent<TouchScrollControl>();
+			right.topPullScrollGM = Button("right top", new Rect());
+			right.bottomPullScrollGM = Button("right bottom", new Rect());
+			right.menuRightPullScroll = Obj("share items", parent: r);
+			GameObject photo = Button("photo", new Rect(-200, -300, 160, 100));
+			photo.transform.parent = right.menuRightPullScroll.transform;
+			photo.AddComponent<ShareButtonPhoto>().countDown = cd;
+
+			menus = Obj("menus", "GameController").AddComponent<MenuControls>();
+			menus.shareMenu = right;
+		});
+		Host.Step();
+		menus.ShowRightMenu(MenuControls.MenusRight.Share);
+		Until(() => right.menuState == TouchScrollControl.MenuStates.Showed);
+	}
+
+	/// <summary>Photo button, countdown and capture up to the share question; returns the saved file.</summary>
+	string TakePhoto()
+	{
+		Tap(Screen.width - 130, Screen.height - 250);
+		Host.Step();
+		Assert.Contains("Touch the screen\nplace the camera around your Makura!", Host.labels);
+
+		Host.SetTouches(Finger(640, 400, TouchPhase.Began));
+		Until(() => countDown.countDownState == ScreenshotCountDown.CountDownStates.FlashFading);
+		Assert.Equal(new Color(1f, 1f, 1f, 1f), countDown.guiTexture.color);
+		Assert.True(countDown.audio.isPlaying);
+
+		Until(() => countDown.countDownState == ScreenshotCountDown.CountDownStates.ShareQuestion);
+		Host.Step();
+		Assert.Contains("Photo taken!\nWould you like to open and share it now?", Host.labels);
+		Assert.Subset(seen, new HashSet<string> { "go...", "3", "2", "1", "...processing..." });
+		Assert.True(countDown.buttonYes.activeSelf && countDown.buttonNo.activeSelf);
+		Assert.True(left.transform.localPosition.x <= -0.35f);
+		Assert.Equal(TouchScrollControl.MenuStates.Slided, right.menuState);
+
+		string file = Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Makura")));
+		Assert.Matches(@"^\d{4}-\d\d-\d\d-\d{6}\.jpg$", Path.GetFileName(file));
+		using (SKBitmap jpeg = SKBitmap.Decode(file))
+			Assert.Equal((1280, 800), (jpeg.Width, jpeg.Height));
+		return file;
+	}
+
+	void AnswerAndClose(float x)
+	{
+		Tap(x, 150);
+		Until(() => !countDown.enabled && left.transform.localPosition.x == 0f
+			&& right.menuState == TouchScrollControl.MenuStates.Showed);
+		Assert.False(countDown.buttonYes.activeSelf || countDown.buttonNo.activeSelf);
+	}
+
+	[Fact]
+	public void YesSharesTheJpegAndTheMenusSlideBack()
+	{
+		Build();
+		string file = TakePhoto();
+		AnswerAndClose(400);
+
+		AndroidJavaObject intent = Host.lastActivity;
+		Assert.Equal("android.intent.action.SEND", intent.values["action"]);
+		Assert.Equal("image/jpeg", intent.values["type"]);
+		Assert.Equal("file://" + file, ((AndroidJavaObject)intent.values["android.intent.extra.STREAM"]).values["uri"]);
+	}
+
+	[Fact]
+	public void NoStartsNoIntentAndAWideScreenIsScaledTo1280()
+	{
+		Screen.width = 1920;
+		Screen.height = 1200;
+		Build();
+		TakePhoto();
+		AnswerAndClose(800);
+		Assert.Null(Host.lastActivity);
+	}
+}

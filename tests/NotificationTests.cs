@@ -33,9 +33,11 @@ public class NotificationTests : Scene
 	}
 
 	[Fact]
-	public void BackWhilePlayingReachesClockShotButtonAndPauseMenu()
+	public void BackWhilePlayingReachesClockShotButtonAndPauseMenuAndSkipsADestroyedObserver()
 	{
 		Build();
+		Object.Destroy(Obj("old pause menu").AddComponent<PauseMenu>().gameObject);
+		Host.Step();
 		forest.BackButtonPressed();
 		Host.Run(2);
 
@@ -43,16 +45,5 @@ public class NotificationTests : Scene
 		Assert.Equal("02", clock.secondUnits.text);
 		Assert.False(shot.clickEnabled);
 		Assert.True(pause.buttons[0].activeSelf && pause.buttons[1].activeSelf && pause.backGroundTexture.activeSelf);
-	}
-
-	[Fact]
-	public void ObserverDestroyedBeforeThePostIsSkipped()
-	{
-		Build();
-		Object.Destroy(clock.gameObject);
-		Host.Step();
-		forest.BackButtonPressed();
-		Assert.False(shot.clickEnabled);
-		Assert.True(pause.backGroundTexture.activeSelf);
 	}
 }

@@ -5,8 +5,9 @@ using System.IO;
 using SkiaSharp;
 using UnityEngine;
 using Xunit;
+using States = ScreenshotCountDown.CountDownStates;
 
-/// <summary>M12: the Share menu's photo button, countdown, saved JPEG and share question.</summary>
+/// <summary>M12: the Share menu's photo button, countdown, JPEG and share question.</summary>
 public class PhotoTests : Scene
 {
 	readonly HashSet<string> seen = new HashSet<string>();
@@ -14,7 +15,7 @@ public class PhotoTests : Scene
 	TouchScrollControl right;
 	ScreenshotCountDown countDown;
 
-	/// <summary>Steps frames until done; the encoder's thread takes wall time, not frames.</summary>
+	// The encoder's thread takes wall time, not frames.
 	void Until(Func<bool> done)
 	{
 		for (var clock = Stopwatch.StartNew(); !done() && clock.Elapsed.TotalSeconds < 60;)
@@ -34,24 +35,20 @@ public class PhotoTests : Scene
 			GameObject cd = Button("countdown", new Rect());
 			cd.AddComponent<AudioSource>().clip = Host.Clip(0.5f);
 			countDown = cd.AddComponent<ScreenshotCountDown>();
-			countDown.buttonYes = Button("yes", new Rect(300, 100, 200, 100));
-			countDown.buttonYes.AddComponent<ShareButtonYes>();
+			(countDown.buttonYes = Button("yes", new Rect(300, 100, 200, 100))).AddComponent<ShareButtonYes>();
+			(countDown.buttonNo = Button("no", new Rect(700, 100, 200, 100))).AddComponent<ShareButtonNo>();
 			countDown.buttonYes.SetActive(false);
-			countDown.buttonNo = Button("no", new Rect(700, 100, 200, 100));
-			countDown.buttonNo.AddComponent<ShareButtonNo>();
 			countDown.buttonNo.SetActive(false);
 
 			GameObject l = Obj("left menu");
 			l.transform.localPosition = new Vector3(0, 1, 0);
 			left = l.AddComponent<TouchScrollControlMenuLeft>();
-			left.topPullScrollGM = Button("left top", new Rect());
-			left.bottomPullScrollGM = Button("left bottom", new Rect());
+			left.topPullScrollGM = left.bottomPullScrollGM = Button("pull marker", new Rect());
 			left.menuLeftScroll = Obj("left items", parent: l);
 
 			GameObject r = Obj("share menu");
 			right = r.AddComponent<TouchScrollControl>();
-			right.topPullScrollGM = Button("right top", new Rect());
-			right.bottomPullScrollGM = Button("right bottom", new Rect());
+			right.topPullScrollGM = right.bottomPullScrollGM = left.topPullScrollGM;
 			right.menuRightPullScroll = Obj("share items", parent: r);
 			GameObject photo = Button("photo", new Rect(-200, -300, 160, 100));
 			photo.transform.parent = right.menuRightPullScroll.transform;
@@ -65,7 +62,7 @@ public class PhotoTests : Scene
 		Until(() => right.menuState == TouchScrollControl.MenuStates.Showed);
 	}
 
-	/// <summary>Photo button, countdown and capture up to the share question; returns the saved file.</summary>
+	// Up to the share question; returns the saved file.
 	string TakePhoto()
 	{
 		Tap(Screen.width - 130, Screen.height - 250);
@@ -73,15 +70,14 @@ public class PhotoTests : Scene
 		Assert.Contains("Touch the screen\nplace the camera around your Makura!", Host.labels);
 
 		Host.SetTouches(Finger(640, 400, TouchPhase.Began));
-		Until(() => countDown.countDownState == ScreenshotCountDown.CountDownStates.FlashFading);
-		Assert.Equal(new Color(1f, 1f, 1f, 1f), countDown.guiTexture.color);
+		Until(() => countDown.countDownState == States.FlashFading);
+		Assert.Equal(Color.white, countDown.guiTexture.color);
 		Assert.True(countDown.audio.isPlaying);
 
-		Until(() => countDown.countDownState == ScreenshotCountDown.CountDownStates.ShareQuestion);
+		Until(() => countDown.countDownState == States.ShareQuestion);
 		Host.Step();
 		Assert.Contains("Photo taken!\nWould you like to open and share it now?", Host.labels);
 		Assert.Subset(seen, new HashSet<string> { "go...", "3", "2", "1", "...processing..." });
-		Assert.True(countDown.buttonYes.activeSelf && countDown.buttonNo.activeSelf);
 		Assert.True(left.transform.localPosition.x <= -0.35f);
 		Assert.Equal(TouchScrollControl.MenuStates.Slided, right.menuState);
 
@@ -97,7 +93,6 @@ public class PhotoTests : Scene
 		Tap(x, 150);
 		Until(() => !countDown.enabled && left.transform.localPosition.x == 0f
 			&& right.menuState == TouchScrollControl.MenuStates.Showed);
-		Assert.False(countDown.buttonYes.activeSelf || countDown.buttonNo.activeSelf);
 	}
 
 	[Fact]

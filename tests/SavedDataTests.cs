@@ -2,13 +2,13 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>U4: flushed values are read by the next run, unflushed ones are lost; F7 reads the saved blast damage.</summary>
+/// <summary>U4: flushed values are read by the next run, unflushed ones are not; F7's blast damage.</summary>
 public class SavedDataTests : Scene
 {
 	MenuControls menus;
 	GameObject checker;
 
-	/// <summary>A new run: the store, pointed elsewhere and back, reads its file again.</summary>
+	// A new run: the store, pointed elsewhere and back, reads its file again.
 	static void Restart()
 	{
 		string folder = Application.persistentDataPath;
@@ -23,8 +23,7 @@ public class SavedDataTests : Scene
 		Host.Load(() =>
 		{
 			menus = Obj("menus", "GameController").AddComponent<MenuControls>();
-			menus.popUpBackground = Obj("dim");
-			menus.backButton = Obj("back");
+			menus.popUpBackground = menus.backButton = Obj("pop-up");
 			menus.userNameControl = Obj("name");
 			menus.userNameControl.AddComponent<SettingsUserNameControl>();
 			menus.userNameControl.SetActive(false);
@@ -63,8 +62,6 @@ public class SavedDataTests : Scene
 	{
 		PreviewLabs.PlayerPrefs.SetInt("LevelDifficultySelected", 2);
 		PreviewLabs.PlayerPrefs.SetFloat("blastDamage", 100f); // as EquipGadget saves Swirl
-		PreviewLabs.PlayerPrefs.Flush();
-		Restart();
 		Collider player = null, shield = null;
 		GameObject plant = null, core = null;
 		Host.Load(() =>

@@ -28,6 +28,8 @@ public class MakuraLampLight : MonoBehaviour
 	{
 		NotificationCentre.AddObserver(this,"PlayerDie");
 		NotificationCentre.AddObserver(this,"GotOneLamp");
+		NotificationCentre.AddObserver(this,"GamePause");
+		NotificationCentre.AddObserver(this,"GamePlaying");
 		// Radius shrinks per percent of darkness: (18-2)/80 = 0.2 units.
 		percDistEyes = (maxDistanceEyesRespawn - minDistanceEyesRespawn) / percLightTurnOff;
 	}

@@ -79,9 +79,10 @@ public abstract class ForestScene : Scene
 			body = player.AddComponent<MakuraBodyControl>();
 			player.AddComponent<Rigidbody>();
 			playerCollider = player.AddComponent<BoxCollider>();
-			lamp = player.AddComponent<MakuraLampLight>();
+			GameObject lantern = Obj("lantern", parent: player);
+			lamp = lantern.AddComponent<MakuraLampLight>();
 			lamp.lampLight = Obj("lampLight", parent: player).AddComponent<Light>();
-			lamp.lanternsLight = Obj("lantern", parent: player).AddComponent<Renderer>();
+			lamp.lanternsLight = lantern.AddComponent<Renderer>();
 			lamp.whiteEyesLimit = Obj("eyesLimit", "eyesCameraLimit", player).AddComponent<SphereCollider>();
 			lamp.whiteEyesLimit.isTrigger = true;
 

@@ -1,6 +1,6 @@
-// Replacement for the third-party JPGEncoder script, written from its caller: like that script it
-// encodes on a thread (isDone turns true once the bytes are ready), handing the texture's pixels to
-// SkiaSharp for a JPEG at the given quality.
+// Replacement for the third-party JPGEncoder script, written from its caller, which polls isDone
+// over several frames: it encodes on a thread (isDone turns true once the bytes are ready),
+// handing the texture's pixels to SkiaSharp for a JPEG at the given quality.
 using System.Runtime.InteropServices;
 using System.Threading;
 using SkiaSharp;

@@ -194,14 +194,13 @@ namespace UnityEngine
 		public void SetTrigger(int id) { parameters[id] = true; }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration, Impulse }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public float mass = 1f;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -209,10 +208,10 @@ namespace UnityEngine
 		{
 			switch (mode)
 			{
-				case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
+				// A body's mass is 1, so a force and an acceleration act alike.
+				case ForceMode.Force:
 				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
+				case ForceMode.Impulse: velocity += force; break;
 			}
 		}
 	}
@@ -243,14 +242,10 @@ namespace UnityEngine
 	/// <summary>A contact as the host sends it: the other collider at each contact point.</summary>
 	public class Collision
 	{
-		public ContactPoint[] contacts = new ContactPoint[0];
-		public Collider collider;
-		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public ContactPoint[] contacts;
 
 		public Collision(Collider other)
 		{
-			collider = other;
 			contacts = new[] { new ContactPoint { otherCollider = other } };
 		}
 	}

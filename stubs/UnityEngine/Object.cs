@@ -65,13 +65,10 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public int layer;
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true;
 		internal bool prefab;
 		readonly Transform ownTransform;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -422,7 +419,7 @@ namespace UnityEngine
 
 		static GameObject CopyObject(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var copy = new GameObject(source.name) { tag = source.tag };
 			copy.active = source.active;
 			map[source] = copy;
 			map[source.transform] = copy.transform;

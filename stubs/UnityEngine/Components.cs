@@ -147,7 +147,15 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
+		/// <summary>Off here unless the host sets it where the scene's source has it on.</summary>
+		public bool playOnAwake;
 		[System.NonSerialized] internal float playingUntil = -1f;
+
+		/// <summary>The engine starts a play-on-awake source whenever it becomes active.</summary>
+		void OnEnable()
+		{
+			if (playOnAwake) Play();
+		}
 
 		/// <summary>Playing from Play for the clip's length of game time (for ever when looping).</summary>
 		public bool isPlaying

@@ -64,8 +64,6 @@ static class Example
 			lantern.AddComponent<LampTrigger>();
 
 			DashBoard board = Obj("dashBoard").AddComponent<DashBoard>();
-			board.positionLabels = new PositionGUIText();
-			board.positionResults = new PositionGUIText();
 			board.backgroundGM = Obj("boardBackground", active: false);
 			board.restartGM = Obj("restart", active: false);
 			board.goMenuGM = Obj("menu", active: false);

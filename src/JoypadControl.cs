@@ -59,8 +59,6 @@ public class JoyPadControl : MonoBehaviour {
 
 		cameraPivot = GameObject.FindGameObjectWithTag("cameraPivot").GetComponent<Transform>();
 		
-		// Defaults to a fixed pad here, while GamePlaying reads the same key with a default of
-		// true, so an unset preference behaves differently after the first resume.
 		freeJoypad = PreviewLabs.PlayerPrefs.GetBool("freeJoypad",false);
 	}
 	
@@ -248,7 +246,7 @@ public class JoyPadControl : MonoBehaviour {
 	public void GamePlaying(){
 		touchEnabled = true;			
 		// The mode is read again on every resume so a change made in the pause menu takes effect.
-		freeJoypad = PreviewLabs.PlayerPrefs.GetBool("freeJoypad",true);
+		freeJoypad = PreviewLabs.PlayerPrefs.GetBool("freeJoypad",false);
 		if(!freeJoypad){
 			
 			// Switching back to fixed mode puts the pad back where the scene placed it, undoing
@@ -272,7 +270,7 @@ public class JoyPadControl : MonoBehaviour {
 	
 	public void ResetSFXVolume(){
 		// A volume of zero turns the walking sound off entirely rather than playing it silently.
-		volumeMax = PreviewLabs.PlayerPrefs.GetFloat("sfxVolume");
+		volumeMax = PreviewLabs.PlayerPrefs.GetFloat("sfxVolume",1);
 		
 		if(volumeMax==0){
 			enableSoundWalking=false;

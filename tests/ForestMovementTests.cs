@@ -143,6 +143,7 @@ public class ForestMovementTests : ForestScene
 	[Fact]
 	public void TouchOutsideTheAreaDoesNothingAndVolumeZeroIsSilent()
 	{
+		PreviewLabs.PlayerPrefs.SetFloat("sfxVolume", 0f);
 		Build();
 		Hold(700, 700, 0.1f);
 		Assert.False(pad.webPad.enabled);
@@ -160,6 +161,7 @@ public class ForestMovementTests : ForestScene
 		Hold(480, 20, 0.1f);
 		Assert.Equal(new Rect(300, 0, 200, 200), pad.webPad.pixelInset);
 		Assert.Equal(1f, Speed, 4);
+		Assert.True(pad.audio.isPlaying);
 		Host.Step();
 		Assert.False(pad.guiTexture.enabled || pad.webPad.enabled || pad.joystickTexture.enabled);
 	}
@@ -172,7 +174,11 @@ public class ForestMovementTests : ForestScene
 		Hold(250, 200, 0.1f);
 		Assert.Equal(0f, Speed);
 		Assert.False(pad.webPad.enabled);
+		Escape();
+		Hold(250, 200, 0.1f);
+		Assert.Equal(100f, pad.webPad.pixelInset.x);
 
+		Escape();
 		PreviewLabs.PlayerPrefs.SetBool("freeJoypad", true);
 		Escape();
 		Hold(480, 20, 0.1f);

@@ -65,7 +65,7 @@ public class PopUpAlert : MonoBehaviour {
 	
 	//Close the current alert after the back button is pressed
 	public void CloseAlert (){
-		// Assumes at least one message is stacked; an empty list throws here.
+		// Back shows only with a message stacked: closing the last one takes the icon too.
 		alertsList.RemoveAt(alertsList.Count-1);
 		
 		if(alertsList.Count>0){
@@ -83,6 +83,7 @@ public class PopUpAlert : MonoBehaviour {
 				
 		}else{
 			HideAlert();			
+			notificationsIco.SetActive(false);
 			// Set after hiding so GamePlaying will not reopen an empty alert.
 			showAlert = false;
 		}

@@ -216,6 +216,7 @@ public class ForestRoundTests : ForestScene
 	{
 		BuildRound();
 		alert.ShowAlert("A");
+		Host.Run(3.1f);
 		alert.ShowAlert("B");
 		Assert.Equal("B", alert.alertText.guiText.text);
 		Assert.True(alert.alertNumbers.activeSelf);

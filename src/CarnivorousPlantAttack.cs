@@ -182,10 +182,12 @@ public class CarnivorousPlantAttack : MonoBehaviour
 		// Speed is saved so pausing does not lose a sped-up animation.
 		animSpeedPause=plantAnim.speed;
 		plantAnim.speed=0;
+		gamePaused=true;
 	}
 
 	void GamePlaying()
 	{
 		plantAnim.speed=animSpeedPause;
+		gamePaused=false;
 	}
 }

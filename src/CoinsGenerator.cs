@@ -5,11 +5,6 @@ public class CoinsGenerator : MonoBehaviour {
 	
 	public GameObject coinGM;
 	public GameObject diamondGM;
-	/// <summary>
-	/// These counts are fields, so they are only reset by the coroutine counting them down.
-	/// </summary>
-	private int num1Coin, num5Coins, num25Coins, num125Coins;
-	
 	private float delayCoins = 0.25f;
 	
 	/// <summary>
@@ -17,6 +12,7 @@ public class CoinsGenerator : MonoBehaviour {
 	/// then 1×25 with 12 left, then 2×5 with 2 left, then 2×1.
 	/// </summary>
 	public void GetCoins (Transform startPoint, int points, bool direction) {
+		int num1Coin, num5Coins = 0, num25Coins = 0, num125Coins = 0;
 		
 		// The strict > check means exactly 125 gives five 25s rather than one 125-coin, and
 		// likewise 25 gives five 5s and 5 gives five 1s.
@@ -37,10 +33,10 @@ public class CoinsGenerator : MonoBehaviour {
 		
 		num1Coin = points;
 		
-		StartCoroutine(GenerateCoins(startPoint, direction));
+		StartCoroutine(GenerateCoins(startPoint, direction, num1Coin, num5Coins, num25Coins, num125Coins));
 	}
 	
-	private IEnumerator GenerateCoins (Transform startPoint, bool direction) {
+	private IEnumerator GenerateCoins (Transform startPoint, bool direction, int num1Coin, int num5Coins, int num25Coins, int num125Coins) {
 		// Coins drop smallest first, one every 0.25s.
 		while(num1Coin > 0) {
 			GenerateSingleCoin(startPoint, 1, direction);

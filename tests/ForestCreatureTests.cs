@@ -123,6 +123,12 @@ public class ForestCreatureTests : ForestScene
 		Assert.True(coin.transform.position.y > y + 4);
 		Host.Run(0.6f);
 		Assert.True(coin == null);
+
+		coins.GetCoins(tile, 60, false);
+		Host.Run(0.3f);
+		coins.GetCoins(tile, 60, false);
+		Host.Run(1.5f);
+		Assert.Equal(162 + 120, CoinValues().Sum());
 	}
 
 	[Fact]
@@ -199,6 +205,11 @@ public class ForestCreatureTests : ForestScene
 		Assert.Equal(40f, head.health);
 		plant.SendMessage("OnTriggerStay", playerCollider);
 		Assert.True(plant.GetComponent<Animator>().GetBool("Attack"));
+		Escape();
+		Vector3 facing = plant.transform.forward;
+		Host.Run(1f);
+		Assert.Equal(facing, plant.transform.forward);
+		Escape();
 		Host.Run(2f);
 		Vector3 toPlayer = (player.transform.position - plant.transform.position).normalized;
 		Assert.True(Vector3.Dot(plant.transform.forward, toPlayer) > 0.99f);

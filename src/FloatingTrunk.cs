@@ -65,6 +65,7 @@ public class FloatingTrunk : MonoBehaviour {
 		if(autoDestroy) {
 			timerSelfDestroy -= Time.deltaTime;
 			if(timerSelfDestroy < 0) {
+				autoDestroy = false;
 				StartCoroutine(DestroyTrunk(false));
 			}
 		} else {

@@ -100,7 +100,7 @@ public class FloatingTrunkTests : ForestPlay
 		Host.Run(blasted ? 0.9f : 4.9f);
 		Assert.Equal(blasted, trunk.transform.position.y != 0f);
 		Host.Run(0.3f);
-		Assert.True(blasted ? trunk == null : trunk.transform.position.y < 0f);
+		Assert.True(blasted ? trunk == null : trunk.transform.position.y < 0f && trunk.transform.position.y > -0.1f);
 		Host.Run(0.5f);
 		Assert.True(trunks == null);
 	}

@@ -104,9 +104,7 @@ public class ShareButtonPhoto : TouchTextureCTRL
 					}
 					catch(System.Exception e)
 					{
-						// Here the time is appended straight to the path with no separator, unlike
-						// the Combine calls above.
-						destination=Application.persistentDataPath+System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".jpg";
+						destination=System.IO.Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".jpg");
 						myCountdown.SetErrorPathPhoto(e.Message);
 					}
 				}
@@ -117,7 +115,7 @@ public class ShareButtonPhoto : TouchTextureCTRL
 			}
 			else
 			{
-				destination=Application.persistentDataPath+System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".jpg";
+				destination=System.IO.Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".jpg");
 			}
 
 			// In the editor no file is written, and destination stays empty.

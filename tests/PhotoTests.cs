@@ -63,7 +63,7 @@ public class PhotoTests : Scene
 	}
 
 	// Up to the share question; returns the saved file.
-	string TakePhoto()
+	string TakePhoto(bool folderBlocked = false)
 	{
 		Tap(Screen.width - 130, Screen.height - 250);
 		Host.Step();
@@ -76,12 +76,13 @@ public class PhotoTests : Scene
 
 		Until(() => countDown.countDownState == States.ShareQuestion);
 		Host.Step();
-		Assert.Contains("Photo taken!\nWould you like to open and share it now?", Host.labels);
+		Assert.Contains(folderBlocked ? "There has been a problem!\nWould you like to try to open the photo now?"
+			: "Photo taken!\nWould you like to open and share it now?", Host.labels);
 		Assert.Subset(seen, new HashSet<string> { "go...", "3", "2", "1", "...processing..." });
 		Assert.True(left.transform.localPosition.x <= -0.35f);
 		Assert.Equal(TouchScrollControl.MenuStates.Slided, right.menuState);
 
-		string file = Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Makura")));
+		string file = Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, folderBlocked ? "" : "Makura"), "*.jpg"));
 		Assert.Matches(@"^\d{4}-\d\d-\d\d-\d{6}\.jpg$", Path.GetFileName(file));
 		using (SKBitmap jpeg = SKBitmap.Decode(file))
 			Assert.Equal((1280, 800), (jpeg.Width, jpeg.Height));
@@ -95,11 +96,14 @@ public class PhotoTests : Scene
 			&& right.menuState == TouchScrollControl.MenuStates.Showed);
 	}
 
-	[Fact]
-	public void YesSharesTheJpegAndTheMenusSlideBack()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void YesSharesTheJpegAndTheMenusSlideBack(bool folderBlocked)
 	{
+		if (folderBlocked) File.WriteAllText(Path.Combine(Application.persistentDataPath, "Makura"), "");
 		Build();
-		string file = TakePhoto();
+		string file = TakePhoto(folderBlocked);
 		AnswerAndClose(400);
 
 		AndroidJavaObject intent = Host.lastActivity;

@@ -259,12 +259,14 @@ public class TouchScrollControl : MonoBehaviour
 				//stop inertia if velocity is under 0.01
 				if ( Mathf.Abs(velocity) < 0.01f ) StopInertia();
 				
-				//target velocity to slow down towards
+				//inertia stops once it has slowed down to a fifth of this
 				velocityHalf = velocity * 0.2f;
 			}
 				else
 			{
-				velocity = Mathf.Lerp( velocity, velocityHalf, Time.deltaTime );
+				velocity = Mathf.Lerp( velocity, 0.0f, Time.deltaTime );
+				
+				if ( Mathf.Abs(velocity) < Mathf.Abs(velocityHalf) ) StopInertia();
 			}
 			
 			positionScroll = new Vector3( 1, Mathf.Clamp( positionScroll.y + velocity, 1, maxVerticalScroll ), 0);

@@ -12,8 +12,8 @@ public class RotateCameraMenu : MonoBehaviour
 	public Transform zoomPosCamera;//google play position screen, positive zoom
 	public Transform zoomNegCamera;//main menu screen, negative zoom
 
-	//enable camera zoom, used only in google screen ad challenges
-	private bool enableZoom=false;
+	//enable camera zoom, set by the scene; used only in google screen ad challenges
+	public bool enableZoom=false;
 
 	//target transform the camera view moves to
 	private Transform cameraTransTarget;

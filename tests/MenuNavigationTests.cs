@@ -77,6 +77,12 @@ public class MenuNavigationTests : MenuScene
 		Release(700, 100);
 		Assert.InRange(menu.transform.position.y, 1.99f, 2f);
 		Assert.Equal(1f, left.transform.position.y);
+
+		// A short flick slows down and stops inside the range.
+		Drag(1100, 300, 260, 1);
+		Release(1100, 260);
+		Host.Run(5f);
+		Assert.InRange(menu.transform.position.y, 1.1f, 1.9f);
 	}
 
 	static void CameraDrag()
@@ -103,6 +109,16 @@ public class MenuNavigationTests : MenuScene
 		// 50 from the drag, 15.1 of spin after it.
 		Assert.InRange(cam.transform.eulerAngles.y - yaw, 10 + 65.1f - 0.5f, 10 + 65.1f + 0.5f);
 		Assert.InRange(cam.transform.eulerAngles.x, 34.9f, 35.01f);
+
+		// Where the scene turns zoom on, spreading two fingers 100 px wider zooms halfway in.
+		cam.enableZoom = true;
+		(cam.zoomPosCamera = Obj("zoomIn").transform).localPosition = new Vector3(0, 0, 10);
+		Host.SetTouches(Finger(500, 300, TouchPhase.Began), Finger(600, 300, TouchPhase.Began));
+		Host.Step();
+		Host.SetTouches(Finger(450, 300, TouchPhase.Moved), Finger(650, 300, TouchPhase.Moved));
+		Host.Run(2f);
+		Assert.Equal(0.5f, cam.cameraPositionCTRL);
+		Assert.InRange(cam.cameraView.transform.localPosition.z, 4.99f, 5f);
 	}
 
 	[Fact]

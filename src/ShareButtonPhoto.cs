@@ -78,6 +78,9 @@ public class ShareButtonPhoto : TouchTextureCTRL
 
 		while(!encoder.isDone) 
 			yield return null; // wait for encoding
+		
+		// The JPEG holds the photo now: the full-screen texture is freed.
+		Destroy(screenTexture);
 			
 		NotificationCentre.PostNotification(this,"MenuCameraDisableTilt");
 

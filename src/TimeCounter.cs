@@ -28,7 +28,7 @@ public class TimeCounter : MonoBehaviour
 		timerSeconds += Time.deltaTime;
 		
 		// e.g. 125.4 s gives 2 minutes and 125.4 % 60 = 5 seconds.
-		int minutes = Mathf.FloorToInt(timerSeconds * 0.016667f); // 0.016667f = 1/60;
+		int minutes = Mathf.FloorToInt(timerSeconds / 60);
 		int seconds = Mathf.FloorToInt(timerSeconds % 60);
 		
 		minuteUnits.text = string.Format("{0:00}", minutes);

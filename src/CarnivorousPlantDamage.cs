@@ -116,8 +116,8 @@ public class CarnivorousPlantDamage : MonoBehaviour
 
 		Vector3 targetPosition=new Vector3(plantGM.transform.position.x, plantGM.transform.position.y-1.2f, plantGM.transform.position.z);
 
-		// Loop stops on this object's height, which is expected to move with plantGM.
-		while(transform.position.y > -1)
+		// Loop stops once the plant has sunk 1 of the 1.2 units, whatever height it stands at.
+		while(plantGM.transform.position.y > targetPosition.y + 0.2f)
 		{
 			plantGM.transform.position=Vector3.Lerp(plantGM.transform.position, targetPosition, 0.05f);
 			yield return new WaitForSeconds(0.05f);

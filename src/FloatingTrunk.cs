@@ -96,7 +96,8 @@ public class FloatingTrunk : MonoBehaviour {
 			}
 		}
 		
-		if (other.CompareTag("makuraShield")) {
+		// Only the first shield contact flings the trunk: the hit makes its body non-kinematic.
+		if (other.CompareTag("makuraShield") && rigidbody.isKinematic) {
 			// Clearing autoDestroy keeps Update from also starting the sink coroutine while the
 			// hit coroutine runs.
 			autoDestroy = false;
@@ -157,8 +158,8 @@ public class FloatingTrunk : MonoBehaviour {
 	private void GamePlaying() {
 		gamePause = false;
 		// The same formula as at launch, so resuming restores the difficulty-based speed rather
-		// than 1.
-		trunkAnim.speed = (1 + Mathf.Clamp(forestControl.GetGameDifficulty() * 0.5f, 0, 1.3f));
+		// than 1; a trunk whose warning sound still plays stays frozen.
+		if(startAnimation) trunkAnim.speed = (1 + Mathf.Clamp(forestControl.GetGameDifficulty() * 0.5f, 0, 1.3f));
 	}
 
 }
